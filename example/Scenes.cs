@@ -2,7 +2,6 @@
 // here in code, the scripts' public fields filled as the scenes would fill them. Art is named blank placeholders.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 

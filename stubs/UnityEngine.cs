@@ -304,9 +304,12 @@ namespace UnityEngine
 			for (int i = doomed.Count - 1; i >= 0; i--)
 			{
 				var (target, seconds) = doomed[i];
-				doomed[i] = (target, seconds -= Time.deltaTime);
+				seconds -= Time.deltaTime;
 				if (seconds > 0.0001f)
+				{
+					doomed[i] = (target, seconds);
 					continue;
+				}
 				doomed.RemoveAt(i);
 				target.destroyed = true;
 				if (target is GameObject g)
