@@ -315,7 +315,7 @@ namespace UnityEngine
 				if (target is GameObject g)
 					live.Remove(g);
 			}
-			foreach (var a in live.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Animator>()).ToList())
+			foreach (var a in Object.FindObjectsOfType<Animator>())
 				a.Advance(Time.deltaTime);
 			foreach (var c in coroutines.ToList())
 				if (!c.owner || !(c.routine.Current is AsyncOperation op && !op.isDone) && !c.routine.MoveNext())
@@ -340,8 +340,7 @@ namespace UnityEngine
 			Input.pressed = KeyCode.None;
 		}
 
-		static List<MonoBehaviour> Behaviours() =>
-			live.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+		static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled).ToArray();
 	}
 }
 
