@@ -1,6 +1,7 @@
 // Stand-ins for the three ad SDKs (Unity Ads, AdColony, AdBuddiz), which can't be had here, nor their ad network:
-// no ad is fetched or shown. A rewarded video of either network is watched to the end at once, unless
-// Advertisement.skipNext asks for the next one to be skipped; AdBuddiz's interstitial is a line written out.
+// no ad is fetched or shown. A rewarded video of either network is watched to the end at once, and reported on the
+// next frame, unless Advertisement.skipNext asks for the next one to be skipped; AdBuddiz's interstitial is a line
+// written out.
 using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -21,7 +22,13 @@ namespace UnityEngine.Advertisements
 
 		public static void Initialize(string gameId, bool testMode) => initialized = true;
 		public static bool IsReady(string zoneId) => initialized;
-		public static void Show(string zoneId, ShowOptions options) => options.resultCallback(Watch() ? ShowResult.Finished : ShowResult.Skipped);
+
+		// The result comes on the next frame, as the SDK's does.
+		public static void Show(string zoneId, ShowOptions options)
+		{
+			bool watched = Watch();
+			Engine.frameEnd.Add(() => options.resultCallback(watched ? ShowResult.Finished : ShowResult.Skipped));
+		}
 
 		internal static bool Watch()
 		{

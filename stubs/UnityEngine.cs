@@ -46,12 +46,13 @@ namespace UnityEngine
 		public static float deltaTime => Engine.FrameTime * timeScale;
 	}
 
-	// A key or a touch lasts one frame: Engine.Frame clears both at its end.
+	// A touch lasts one frame. A key goes down in one frame and, as a tap spans frames, is still held in the next:
+	// Engine.Frame moves it from pressed to held at its end, and releases the held one.
 	public static class Input
 	{
 		public static int touchCount;
-		public static KeyCode pressed;
-		public static bool GetKey(KeyCode key) => key == pressed;
+		public static KeyCode pressed, held;
+		public static bool GetKey(KeyCode key) => key == pressed || key == held;
 		public static bool GetKeyDown(KeyCode key) => key == pressed;
 	}
 
@@ -266,6 +267,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Application.quitting = false;
 			Advertisements.Advertisement.skipNext = false;
+			Input.pressed = Input.held = KeyCode.None;
 			frameEnd.Clear();
 			doomed.Clear();
 			loading = null;
@@ -337,6 +339,7 @@ namespace UnityEngine
 			foreach (var report in due)
 				report();
 			Input.touchCount = 0;
+			Input.held = Input.pressed;
 			Input.pressed = KeyCode.None;
 		}
 

@@ -180,6 +180,7 @@ public class GameTests
 		Engine.Frame();
 		float z = Z;
 		Frames(10);
+		Assert.False(Application.quitting);
 		Assert.True(cam.pausepanel.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(z, Z);

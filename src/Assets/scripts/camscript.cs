@@ -162,7 +162,7 @@ public class camscript : MonoBehaviour {
     void Update()
     {
 		updategui();
-		if (Input.GetKey(KeyCode.Escape)) 
+		if (Input.GetKeyDown(KeyCode.Escape)) 
 		{
 			if (scene!=3)
 			{
@@ -853,9 +853,9 @@ public class camscript : MonoBehaviour {
                                     resultBool = false;
                                     break;
                             }
+                            AdResult(resultBool, string.Empty, 1);
                         }
                     });
-                    AdResult(resultBool, string.Empty, 1);
                     return resultBool;
                 }
                 else if (AdColony.IsV4VCAvailable(adcolonyad))
@@ -890,9 +890,9 @@ public class camscript : MonoBehaviour {
                                     resultBool = false;
                                     break;
                             }
+                            AdResult(resultBool, string.Empty, 1);
                         }
                     });
-                    AdResult(resultBool, string.Empty, 1);
                     return resultBool;
                 }
                 break;
