@@ -20,13 +20,13 @@ public class playerscr : MonoBehaviour {
 		Animator animator = this.gameObject.GetComponent<Animator>();
 		int myaction=0;
 		if (animator.GetCurrentAnimatorStateInfo (0).IsName ("actionjump1"))
-			myaction=2;	
+			myaction=(int)camscript.tAction.aJump;	
 		if (animator.GetCurrentAnimatorStateInfo (0).IsName ("actionslide1"))
-			myaction=4;	
+			myaction=(int)camscript.tAction.aSlide;	
 		if (animator.GetCurrentAnimatorStateInfo (0).IsName ("actionattack1"))
-			myaction=8;
+			myaction=(int)camscript.tAction.aAttack;
 		if (animator.GetCurrentAnimatorStateInfo (0).IsName ("actiondefend1"))
-			myaction=16;	
+			myaction=(int)camscript.tAction.aDefend;	
 		myaction=myac;
 		return myaction;
 	}
@@ -126,7 +126,7 @@ public class playerscr : MonoBehaviour {
 			}
 
 			//get ten
-			int tposm = Mathf.FloorToInt (cscr.inpos * 10);
+			int last_tenth = Mathf.FloorToInt (cscr.inpos * 10);
 			int last_tpos = cscr.tpos;
 			cscr.apos = transform.position.z;
 			cscr.tpos = Mathf.FloorToInt (transform.position.z / 8);
@@ -135,16 +135,16 @@ public class playerscr : MonoBehaviour {
 			}
 			cscr.inpos = transform.position.z - (cscr.tpos * 8);
 			cscr.inpos /= 8f;
-			int tposmm = Mathf.FloorToInt (cscr.inpos * 10);
+			int tenth = Mathf.FloorToInt (cscr.inpos * 10);
 			if (cscr.tposr >= 20) {
 				cscr.tposr = 0;
 				MaxLindaspeed++;
 			}
 
 			//speed up
-			if (tposm != tposmm && Lindaspeed < MaxLindaspeed) {
+			if (last_tenth != tenth && Lindaspeed < MaxLindaspeed) {
 				Lindaspeed++;
-				LindaAnimSpeed = ((float)Lindaspeed-4f) / 10f;
+				LindaAnimSpeed = (Lindaspeed-4f) / 10f;
 				LindaAnimSpeed++;
 				animator.speed = LindaAnimSpeed;
 			}
@@ -174,21 +174,21 @@ public class playerscr : MonoBehaviour {
 
 	public Text distancetext;
 
-	float BtnCunt;
+	float BtnCountdown;
 	public Button bjump;
 	public Button bslide;
 	public Button battack;
 	void BlockBtn(){
-		BtnCunt = 1;
+		BtnCountdown = 1;
 		bjump.enabled = false;
 		bslide.enabled = false;
 		battack.enabled = false;
 	}
 	public void guiupdate(){
-		if (BtnCunt > 0) {
-			BtnCunt-=Time.deltaTime;
-			if (BtnCunt < 0) {
-				BtnCunt = 0;
+		if (BtnCountdown > 0) {
+			BtnCountdown-=Time.deltaTime;
+			if (BtnCountdown < 0) {
+				BtnCountdown = 0;
 				bjump.enabled = true;
 				bslide.enabled = true;
 				battack.enabled = true;
@@ -199,15 +199,15 @@ public class playerscr : MonoBehaviour {
 				int dist = (int)cscr.apos;
 				distancetext.text = dist.ToString ();
 			}
-			if (Input.GetKeyDown (KeyCode.UpArrow) && BtnCunt == 0) {
+			if (Input.GetKeyDown (KeyCode.UpArrow) && BtnCountdown == 0) {
 				BlockBtn ();
 				gJump ();
 			}
-			if (Input.GetKeyDown (KeyCode.DownArrow) && BtnCunt == 0) {
+			if (Input.GetKeyDown (KeyCode.DownArrow) && BtnCountdown == 0) {
 				BlockBtn ();
 				gSlide ();
 			}
-			if (Input.GetKeyDown (KeyCode.RightArrow) && BtnCunt == 0) {
+			if (Input.GetKeyDown (KeyCode.RightArrow) && BtnCountdown == 0) {
 				BlockBtn ();
 				gAttack ();
 			}
@@ -216,7 +216,7 @@ public class playerscr : MonoBehaviour {
 	Animator animator;
 	public void gJump(){
 		BlockBtn ();
-		myac = 2;
+		myac = (int)camscript.tAction.aJump;
 		animcounter = ((int)cscr.apos + 8);
 		if (Random.Range (0, 2) == 0)
 			animator.CrossFade ("actionjump1",0.2f);
@@ -225,7 +225,7 @@ public class playerscr : MonoBehaviour {
 	}
 	public void gSlide(){
 		BlockBtn ();
-		myac = 4;
+		myac = (int)camscript.tAction.aSlide;
 		animcounter = ((int)cscr.apos + 8);
 		if (Random.Range (0, 2) == 0)
 			animator.CrossFade ("actionslide1",0.2f);
@@ -234,7 +234,7 @@ public class playerscr : MonoBehaviour {
 	}
 	public void gAttack(){
 		BlockBtn ();
-		myac = 8;
+		myac = (int)camscript.tAction.aAttack;
 		animcounter = ((int)cscr.apos + 8);
 		if (Random.Range (0, 2) == 0)
 			animator.CrossFade ("actionattack2",0.3f);
