@@ -29,39 +29,34 @@ public class demonscr : MonoBehaviour {
                 if ((transform.position.y == 0) && (!attacked))
                     attack();
             }
-            Animator anr;
-            anr = GetComponent<Animator>();
-                Animator anrt;
-                anrt = stat.lindamodel.GetComponent<Animator>();
-            anr.speed = anrt.speed;
+            Animator animator = GetComponent<Animator>();
+            animator.speed = stat.lindamodel.GetComponent<Animator>().speed;
         }
 	}
 
     public void attack()
     {
-        Animator anr;
-        anr = GetComponent<Animator>();
+        Animator animator = GetComponent<Animator>();
         if (Random.Range(0, 2) == 0)
         {
-            anr.CrossFade("actionattack1", 0.0f);
+            animator.CrossFade("actionattack1", 0.0f);
         }
         else
         {
-            anr.CrossFade("actionattack2", 0.0f);
+            animator.CrossFade("actionattack2", 0.0f);
         }
         attacked = true;
     }
     public void die()
     {
-        Animator anr;
-        anr = GetComponent<Animator>();
+        Animator animator = GetComponent<Animator>();
         if (Random.Range(0, 2) == 0)
         {
-            anr.CrossFade("actiondie1", 0.0f);
+            animator.CrossFade("actiondie1", 0.0f);
         }
         else
         {
-            anr.CrossFade("actiondie2", 0.0f);
+            animator.CrossFade("actiondie2", 0.0f);
         }
         died = true;
         GameObject dp = (GameObject)Instantiate(dps, new Vector3(transform.position.x, transform.position.y + 2, transform.position.z), Quaternion.Euler(90, 0, 0));
@@ -70,13 +65,12 @@ public class demonscr : MonoBehaviour {
     }
     public void deleteme()
     {
-        Animator anr;
-        anr = GetComponent<Animator>();
+        Animator animator = GetComponent<Animator>();
         transform.position = new Vector3(0.0f, 1000.0f, 0.0f);
-        anr.CrossFade("actionidle1", 0.0f);
+        animator.CrossFade("actionidle1", 0.0f);
         attacked = false;
         died = false;
-        anr.speed = 1;
+        animator.speed = 1;
 
     }
 
