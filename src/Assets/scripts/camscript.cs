@@ -424,8 +424,7 @@ public class camscript : MonoBehaviour {
                     switch (Random.Range(0,4))
                     {
                         case 0:
-                           Vector3 v3 = demon1.transform.position;
-                            if (v3.y > 0)
+                            if (demon1.transform.position.y > 0)
                             {
                                 demon1.transform.position = new Vector3(0.0f, 0.0f, nextpos);
                                 switch (whattilesnow)
@@ -446,8 +445,7 @@ public class camscript : MonoBehaviour {
                             }
                             break;
                         case 1:
-                            Vector3 v2 = demon2.transform.position;
-                            if (v2.y > 0)
+                            if (demon2.transform.position.y > 0)
                             {
                                 demon2.transform.position = new Vector3(0.0f, 0.0f, nextpos);
                                 switch (whattilesnow)
@@ -472,8 +470,7 @@ public class camscript : MonoBehaviour {
                             {
                                 goto case 1;
                             }
-                          Vector3 v0 = zombie1.transform.position;
-                        if (v0.y>0)
+                            if (zombie1.transform.position.y > 0)
                             {
                                 zombie1.transform.position = new Vector3(0.0f, 0.0f, nextpos);
                                 switch (whattilesnow)
@@ -580,8 +577,7 @@ public class camscript : MonoBehaviour {
             }
 			if (apos>=nextcheck)
 			{
-                int actn;
-			actn = pscr.getmyaction();
+                int actn = pscr.getmyaction();
 				switch (tileID[0])
 				{
                     default:
